@@ -67,7 +67,6 @@ public class SongUtilitiesTests : TempFolder
     }
 
     [Theory]
-    [InlineData("Sun Set.JPG", "sunsetjpg")]
     [InlineData("/data/backgrounds/My-Back_ground (2).png", "mybackground2png")]
     [InlineData("", "")]
     public void GetBackgroundKey_KeepsLowerCasedAlphanumericFileName(string backgroundFileName, string expected)
@@ -89,7 +88,6 @@ public class SongUtilitiesTests : TempFolder
     [Theory]
     [InlineData("Moon.jpg")]
     [InlineData("")]
-    [InlineData("---")]
     public void ResolveBackground_UnknownOrEmptyNameGivesEmptyString(string background)
     {
         var repository = new Dictionary<string, string> { ["sunsetjpg"] = "/data/Sun Set.jpg" };

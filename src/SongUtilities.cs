@@ -45,16 +45,16 @@ public static partial class SongUtilities
         }
 
         // When including the sub-dirs, a playlist can exist in multiple sub dirs; for books
-        var distinctPlaylistFilesWithoutExtension = new List<string>();
+        var distinctPlaylistFileNames = new List<string>();
         foreach (var playlistFilename in playlistFileNames)
         {
-            if (distinctPlaylistFilesWithoutExtension.All(q => Path.GetFileNameWithoutExtension(q) != Path.GetFileNameWithoutExtension(playlistFilename)))
+            if (distinctPlaylistFileNames.All(q => Path.GetFileNameWithoutExtension(q) != Path.GetFileNameWithoutExtension(playlistFilename)))
             {
-                distinctPlaylistFilesWithoutExtension.Add(playlistFilename);
+                distinctPlaylistFileNames.Add(playlistFilename);
             }
         }
 
-        return distinctPlaylistFilesWithoutExtension;
+        return distinctPlaylistFileNames;
     }
 
     /// <summary>
